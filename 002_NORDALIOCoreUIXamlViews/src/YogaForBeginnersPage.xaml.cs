@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+
+namespace NORDALIO.Core.UI.Xaml.Views
+{
+    public partial class YogaForBeginnersPage : Controls.CustomContentPage
+    {
+        public YogaForBeginnersPage()
+        {
+            InitializeComponent();
+
+            if (Device.RuntimePlatform == "iOS")
+            {
+                // Sets the back-button text on pages pushed above this one.
+                NavigationPage.SetBackButtonTitle(this, "Back");
+            }
+        }
+    }
+}
