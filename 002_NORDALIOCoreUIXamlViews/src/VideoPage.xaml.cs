@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Acr.UserDialogs;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using NORDALIO.Core.UI.Xaml.Controls;
 using NORDALIO.Core.UI.Xaml.Controls.VideoControl;
 using NORDALIO.Core.UI.Xaml.ViewModels;

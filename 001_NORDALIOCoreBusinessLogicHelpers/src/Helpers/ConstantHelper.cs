@@ -22,6 +22,11 @@ namespace NORDALIO.Core.BusinessLogic.Helpers
         public const string PopupPageTypeParameter = "PopupPageType";
         public const string ClassParameter = "Class";
         public const string ProgramParameter = "Program";
+        public const string VideoUrlParameter = "VideoUrl";
+        public const string VideoCaptionParameter = "VideoCaption";
+
+        // Where downloaded classes are kept, below the app's data folder.
+        public const string DownloadsFolderName = "Downloads";
 
         // The variants of AccessPopupPage.
         public const string NeedAccountToAccessPopup = "NeedAccountToAccessPopup";

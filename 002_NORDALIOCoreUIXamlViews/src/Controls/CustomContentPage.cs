@@ -1,0 +1,47 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using Xamarin.Forms;
+
+namespace NORDALIO.Core.UI.Xaml.Controls
+{
+    /// <summary>
+    /// A page whose navigation bar shows its own buttons: the primary ones, or the secondary ones
+    /// while IsShownSecondaryToolbal is true.
+    /// </summary>
+    public class CustomContentPage : ContentPage
+    {
+        public static readonly BindableProperty IsShownSecondaryToolbalProperty =
+            BindableProperty.Create(nameof(IsShownSecondaryToolbal), typeof(bool), typeof(CustomContentPage), false);
+
+        public ObservableCollection<NavigationBarButton> CustomToolbarItems { get; } = new ObservableCollection<NavigationBarButton>();
+
+        public bool IsShownSecondaryToolbal
+        {
+            get => (bool)GetValue(IsShownSecondaryToolbalProperty);
+            set => SetValue(IsShownSecondaryToolbalProperty, value);
+        }
+
+        public NavigationBarButton[] VisibleToolbarItems => CustomToolbarItems.Where(item => item.IsSecondary == IsShownSecondaryToolbal).ToArray();
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            foreach (var item in CustomToolbarItems)
+            {
+                SetInheritedBindingContext(item, BindingContext);
+            }
+        }
+    }
+
+    public class NavigationBarButton : Button
+    {
+        public static readonly BindableProperty IsSecondaryProperty =
+            BindableProperty.Create(nameof(IsSecondary), typeof(bool), typeof(NavigationBarButton), false);
+
+        public bool IsSecondary
+        {
+            get => (bool)GetValue(IsSecondaryProperty);
+            set => SetValue(IsSecondaryProperty, value);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace NORDALIO.Core.UI.Xaml.Views
+{
+    public partial class DownloadsPage
+    {
+        public DownloadsPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

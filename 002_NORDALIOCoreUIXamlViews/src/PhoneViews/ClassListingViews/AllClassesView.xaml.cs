@@ -1,0 +1,10 @@
+namespace NORDALIO.Core.UI.Xaml.Views.PhoneViews.ClassListingViews
+{
+    public partial class AllClassesView
+    {
+        public AllClassesView()
+        {
+            InitializeComponent();
+        }
+    }
+}

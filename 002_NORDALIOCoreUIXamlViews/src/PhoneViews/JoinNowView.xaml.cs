@@ -1,0 +1,10 @@
+namespace NORDALIO.Core.UI.Xaml.Views.PhoneViews
+{
+    public partial class JoinNowView
+    {
+        public JoinNowView()
+        {
+            InitializeComponent();
+        }
+    }
+}
