@@ -40,20 +40,22 @@ namespace Backend
             public List<ClassModel> Classes { get; set; }
         }
 
-        private readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
-        private readonly Catalogue _catalogue;
+        // The server outlives the app: a restarted app finds its accounts again.
+        private static readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
+        private static readonly Catalogue _catalogue = ReadCatalogue();
 
-        public ApiService()
+        private static Catalogue ReadCatalogue()
         {
             using (var reader = new StreamReader(typeof(ApiService).Assembly.GetManifestResourceStream("catalogue.json")))
             {
-                _catalogue = JsonConvert.DeserializeObject<Catalogue>(reader.ReadToEnd());
+                return JsonConvert.DeserializeObject<Catalogue>(reader.ReadToEnd());
             }
         }
 
         // The client sends its token with every call.
-        private Account Current => _accounts.Values.FirstOrDefault(account => account.Token != null && account.Token == Settings.PrivateAccessToken)
-            ?? throw new UnauthorizedAccessException("Not logged in");
+        private static Account LoggedIn => _accounts.Values.FirstOrDefault(account => account.Token != null && account.Token == Settings.PrivateAccessToken);
+
+        private static Account Current => LoggedIn ?? throw new UnauthorizedAccessException("Not logged in");
 
         public Task<bool> RegisterAsync(string username, string email, string password)
         {
@@ -203,7 +205,7 @@ namespace Backend
         {
             var shown = Clone(stored);
             shown.Rating = shown.Reviews.Select(review => (double)review.Rating).DefaultIfEmpty().Average();
-            var account = _accounts.Values.FirstOrDefault(item => item.Token != null && item.Token == Settings.PrivateAccessToken);
+            var account = LoggedIn;
             shown.Notes = account != null && account.Notes.TryGetValue(stored.Id, out var notes) ? notes : null;
             return shown;
         }

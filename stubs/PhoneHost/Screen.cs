@@ -87,6 +87,10 @@ namespace PhoneHost
                     {
                         PopupNavigation.Instance.PopAsync();
                     }
+                    else if (Application.Current.MainPage is MasterDetailPage open && open.IsPresented)
+                    {
+                        open.IsPresented = false;
+                    }
                     else
                     {
                         Application.Current.MainPage.SendBackButtonPressed();
@@ -94,7 +98,7 @@ namespace PhoneHost
 
                     break;
                 case "menu" when Application.Current.MainPage is MasterDetailPage menu:
-                    menu.IsPresented = !menu.IsPresented;
+                    menu.IsPresented = true;
                     break;
                 case "offline":
                     Connectivity.SetNetworkAccess(NetworkAccess.None);
@@ -171,7 +175,7 @@ namespace PhoneHost
                     Realise(collection);
                     return;
                 case View _ when tappable:
-                    Add(view, Texts(view));
+                    Add(view, Texts(view) is var texts && texts.Length > 0 ? texts : "(tap)");
                     return;
                 // A row of text, such as a bullet and its line, reads as one line.
                 case StackLayout row when row.Orientation == StackOrientation.Horizontal && !HasTouchable(row):
