@@ -1,6 +1,7 @@
 // Stand-in for Xamarin.Essentials' device services: app info, clipboard, sharing and the network
 // state, which the phone's host switches off and on.
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Xamarin.Essentials
@@ -34,7 +35,7 @@ namespace Xamarin.Essentials
         // The device's share sheet: the host shows what would be shared.
         public static Task RequestAsync(ShareTextRequest request)
         {
-            Console.WriteLine($"[share] {request.Text} {request.Uri}".Trim());
+            Console.WriteLine("[share] " + string.Join(" ", new[] { request.Text, request.Uri }.Where(part => !string.IsNullOrEmpty(part))));
             return Task.CompletedTask;
         }
     }

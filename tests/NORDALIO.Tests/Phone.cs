@@ -24,7 +24,12 @@ namespace NORDALIO.Tests
     {
         private static int _accounts;
 
+        private readonly System.IO.StringWriter _output = new System.IO.StringWriter();
+
         public Screen Screen { get; } = new Screen();
+
+        // What the platform and the stand-ins wrote: addresses opened, shares, store requests.
+        public string Output => _output.ToString();
         public List<string> Alerts { get; } = new List<string>();
         public Queue<bool> Confirms { get; } = new Queue<bool>();
         public Queue<string> Choices { get; } = new Queue<string>();
@@ -53,6 +58,7 @@ namespace NORDALIO.Tests
 
             Connectivity.SetNetworkAccess(online ? NetworkAccess.Internet : NetworkAccess.None);
             UserDialogs.Instance = this;
+            Console.SetOut(_output);
             App = Platform.Start(Idiom);
         }
 
