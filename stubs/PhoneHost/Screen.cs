@@ -70,17 +70,15 @@ namespace PhoneHost
             View view = words.Length > 1 && int.TryParse(words[1], out var number) && number >= 1 && number <= _touchable.Count ? _touchable[number - 1] : null;
             switch (words[0])
             {
+                case "tap" when view is Switch || view is CheckBox:
+                case "toggle" when view is Switch || view is CheckBox:
+                    Toggle(view);
+                    break;
                 case "tap" when view != null:
                     Tap(view);
                     break;
                 case "type" when view is InputView input:
                     input.Text = words.Length > 2 ? words[2] : string.Empty;
-                    break;
-                case "toggle" when view is Switch toggle:
-                    toggle.IsToggled = !toggle.IsToggled;
-                    break;
-                case "toggle" when view is CheckBox box:
-                    box.IsChecked = !box.IsChecked;
                     break;
                 case "back":
                     if (PopupNavigation.Instance.PopupStack.Count > 0)
@@ -130,6 +128,18 @@ namespace PhoneHost
             }
         }
 
+        private static void Toggle(View view)
+        {
+            if (view is Switch toggle)
+            {
+                toggle.IsToggled = !toggle.IsToggled;
+            }
+            else if (view is CheckBox box)
+            {
+                box.IsChecked = !box.IsChecked;
+            }
+        }
+
         // The platform tells a page when it comes on screen and when it leaves.
         private void Appear()
         {
@@ -174,9 +184,13 @@ namespace PhoneHost
                 case CollectionView collection:
                     Realise(collection);
                     return;
-                case View _ when tappable:
+                case View _ when tappable && !HasTouchable(view):
                     Add(view, Texts(view) is var texts && texts.Length > 0 ? texts : "(tap)");
                     return;
+                case View _ when tappable:
+                    // Touching around what it holds, such as a popup's background.
+                    Add(view, "(tap around)");
+                    break;
                 // A row of text, such as a bullet and its line, reads as one line.
                 case StackLayout row when row.Orientation == StackOrientation.Horizontal && !HasTouchable(row):
                     _text.AppendLine(Texts(row));

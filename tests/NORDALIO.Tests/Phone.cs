@@ -71,12 +71,12 @@ namespace NORDALIO.Tests
         public string Text => Screen.Render();
 
         /// <summary>
-        /// Taps the first numbered line of the screen that holds the text.
+        /// Taps the nth numbered line of the screen that holds the text, or the line after the text.
         /// </summary>
-        public Phone Tap(string text, bool after = false)
+        public Phone Tap(string text, bool after = false, int nth = 1)
         {
             var lines = Text.Split('\n').ToList();
-            var line = lines.Skip(after ? lines.FindIndex(item => item.Contains(text)) + 1 : 0).FirstOrDefault(item => item.StartsWith("[") && (after || item.Contains(text)));
+            var line = lines.Skip(after ? lines.FindIndex(item => item.Contains(text)) + 1 : 0).Where(item => item.StartsWith("[") && (after || item.Contains(text))).ElementAtOrDefault(nth - 1);
             Assert.True(line != null, $"No \"{text}\" to tap on:\n{Text}");
             Run($"tap {line.Substring(1, line.IndexOf(']') - 1)}");
             return this;
