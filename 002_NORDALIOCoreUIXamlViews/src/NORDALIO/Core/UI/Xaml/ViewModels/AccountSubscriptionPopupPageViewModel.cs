@@ -15,9 +15,8 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
         public AccountSubscriptionPopupPageViewModel(INavigationService navigationService)
             : base(navigationService)
         {
+            Title = "Active Subscription";
         }
-
-        public new string Title => "Active Subscription";
 
         public string Message => "You hold a subscription bought through your device's store. Deleting your account does not cancel it.";
 
