@@ -121,11 +121,14 @@ namespace PhoneHost
                 return;
             }
 
-            (view as Button)?.SendClicked();
+            // The tap gestures go first, as a popup's button that closes it and then runs its
+            // command expects.
             foreach (var gesture in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
             {
                 gesture.SendTapped(view);
             }
+
+            (view as Button)?.SendClicked();
         }
 
         private static void Toggle(View view)

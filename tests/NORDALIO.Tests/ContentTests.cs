@@ -59,6 +59,11 @@ namespace NORDALIO.Tests
         public void AClassKeepsNotesTakesRepliesAndRefusesToPlay()
         {
             var phone = Phone.Start();
+            phone.Menu("Yoga for Beginners").Tap("View Beginner Yoga Classes").Tap("Day 1");
+            Assert.Contains("Need an Account", phone.Tap("MY NOTES").Tap("Save my note").Text);
+            Assert.Contains("Need an Account", phone.Tap("MAYBE LATER").Tap("Reply").Text);
+
+            phone.Tap("MAYBE LATER");
             var username = phone.LogIn();
             phone.Menu("Yoga for Beginners").Tap("View Beginner Yoga Classes").Tap("Day 1");
             phone.Tap("MY NOTES").Type(1, "Knees soft").Tap("Save my note");

@@ -23,7 +23,11 @@ namespace NORDALIO.Core.UI.Xaml.Views.PhoneViews.ClassDetailsViews
 
         private async void ReplyClicked(object sender, EventArgs e)
         {
-            await PopupNavigation.Instance.PushAsync(new CommentPopupPage(ViewModel.ReplyToReviewCommand, (ReviewModel)((BindableObject)sender).BindingContext));
+            // The popup posts and closes at once, so the login is asked for before it opens.
+            if (await ViewModel.RequireAccountAsync())
+            {
+                await PopupNavigation.Instance.PushAsync(new CommentPopupPage(ViewModel.ReplyToReviewCommand, (ReviewModel)((BindableObject)sender).BindingContext));
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
 using Prism.Commands;
@@ -34,7 +35,7 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
 
         public ICommand SaveNotesCommand => new DelegateCommand<string>(async notes =>
         {
-            if (await RequireLoginAsync(ConstantHelper.NeedAccountToProceedPopup))
+            if (await RequireAccountAsync())
             {
                 await _apiService.SaveNotesAsync(_classId, notes);
                 Class.Notes = notes;
@@ -43,7 +44,7 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
 
         public ICommand ReplyToReviewCommand => new DelegateCommand<Tuple<ReviewModel, string>>(async reply =>
         {
-            if (await RequireLoginAsync(ConstantHelper.NeedAccountToProceedPopup))
+            if (await RequireAccountAsync())
             {
                 await _apiService.ReplyToReviewAsync(reply.Item1.Id, reply.Item2);
                 Class = await _apiService.GetClassAsync(_classId);
@@ -52,7 +53,7 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
 
         public ICommand WriteReviewCommand => new SingleExecutionCommand(async () =>
         {
-            if (await RequireLoginAsync(ConstantHelper.NeedAccountToProceedPopup))
+            if (await RequireAccountAsync())
             {
                 await NavigationService.NavigateAsync(NavigationExtensions.PageName<WriteReviewPageViewModel>(), new NavigationParameters
                 {
@@ -63,12 +64,17 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
 
         public ICommand AddToFavoritesCommand => new SingleExecutionCommand(async () =>
         {
-            if (await RequireLoginAsync(ConstantHelper.NeedAccountToProceedPopup))
+            if (await RequireAccountAsync())
             {
                 await _apiService.AddFavoriteAsync(_classId);
                 UserDialogs.Instance.Alert("Added to your favorites");
             }
         });
+
+        /// <summary>
+        /// Notes, reviews, replies and favorites need a login; without one the access popup opens.
+        /// </summary>
+        public Task<bool> RequireAccountAsync() => RequireLoginAsync(ConstantHelper.NeedAccountToProceedPopup);
 
         public override void Initialize(INavigationParameters parameters)
         {
