@@ -13,7 +13,12 @@ namespace NORDALIO.Core.BusinessLogic.Extensions
         private readonly Func<Task> _execute;
         private bool _isExecuting;
 
-        public event EventHandler CanExecuteChanged;
+        // Buttons stay enabled while it runs: a second tap is ignored rather than refused.
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
 
         public SingleExecutionCommand(Action execute)
             : this(() =>

@@ -17,6 +17,13 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
         public VideoPageViewModel(INavigationService navigationService)
             : base(navigationService)
         {
+            PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(IsInternetConnectivity))
+                {
+                    RaisePropertyChanged(nameof(IsInternet));
+                }
+            };
         }
 
         public string Url
