@@ -37,6 +37,19 @@ namespace NORDALIO.Tests
         }
 
         [Fact]
+        public void TheLoginPageOffersDownloadsOfflineAndHelpOnline()
+        {
+            var phone = Phone.Start();
+            phone.Menu("Login").Tap("Forgot Username").Tap("Forgot Password");
+            Assert.Contains("[open] https://yoga.example/forgot-username", phone.Output);
+            Assert.Contains("[open] https://yoga.example/forgot-password", phone.Output);
+            Assert.DoesNotContain("Go to Downloads", phone.Text);
+
+            Assert.Contains("(Login) disabled", phone.Run("offline").Text);
+            Assert.Equal("Downloads", phone.Tap("Go to Downloads").Page.Title);
+        }
+
+        [Fact]
         public void DeletingAnAccountAsksForTheTickAndALogin()
         {
             var phone = Phone.Start();
