@@ -80,30 +80,24 @@ namespace Prism.Navigation
             var segments = name.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
             var menu = Application.Current.MainPage as MasterDetailPage;
             var leaving = CurrentPage;
+            var pages = CreateChain(segments);
 
-            List<Page> pages;
             if (name.StartsWith("/") || Application.Current.MainPage == null)
             {
-                pages = CreateChain(segments);
                 Application.Current.MainPage = pages[0];
             }
             else if (segments.Length > 1 && menu != null)
             {
-                pages = CreateChain(segments);
                 menu.Detail = pages[0];
                 menu.IsPresented = false;
             }
+            else if (pages[0] is PopupPage popup)
+            {
+                await PopupNavigation.Instance.PushAsync(popup);
+            }
             else
             {
-                pages = CreateChain(segments);
-                if (pages[0] is PopupPage popup)
-                {
-                    await PopupNavigation.Instance.PushAsync(popup);
-                }
-                else
-                {
-                    await CurrentNavigationPage.PushAsync(pages[0]);
-                }
+                await CurrentNavigationPage.PushAsync(pages[0]);
             }
 
             (leaving?.BindingContext as INavigationAware)?.OnNavigatedFrom(parameters);
