@@ -1,5 +1,5 @@
-// Stand-in for the app's server: accounts, favorites, notes and reviews kept in memory, the
-// catalogue read from catalogue.json. It grants no trial and no subscription: every login's
+// Stand-in for the app's server: accounts, favorites, notes, reviews and replies kept in
+// server.json in the app's data folder, the catalogue read from catalogue.json. It grants no trial and no subscription: every login's
 // access is expired.
 using System;
 using System.Collections.Generic;
@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
+using Xamarin.Essentials;
 using NORDALIO.Core.BusinessLogic.Helpers;
 using NORDALIO.Core.BusinessLogic.Models.Api;
 using NORDALIO.Core.BusinessLogic.Models.Enums;
@@ -40,9 +41,27 @@ namespace Backend
             public List<ClassModel> Classes { get; set; }
         }
 
-        // The server outlives the app: a restarted app finds its accounts again.
-        private static readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
+        private class State
+        {
+            public Dictionary<string, Account> Accounts { get; } = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
+
+            // Each class's reviews with their replies, the catalogue's until one is posted.
+            public Dictionary<int, List<ReviewModel>> Reviews { get; set; }
+        }
+
         private static readonly Catalogue _catalogue = ReadCatalogue();
+
+        private static string StatePath => Path.Combine(FileSystem.AppDataDirectory, "server.json");
+
+        // The server outlives the app: read on every call, so a restarted app (or a new data folder) sees what is on disk.
+        private static State Load()
+        {
+            var state = File.Exists(StatePath) ? JsonConvert.DeserializeObject<State>(File.ReadAllText(StatePath)) : new State();
+            state.Reviews = state.Reviews ?? Clone(_catalogue.Classes.ToDictionary(item => item.Id, item => item.Reviews));
+            return state;
+        }
+
+        private static void Save(State state) => File.WriteAllText(StatePath, JsonConvert.SerializeObject(state));
 
         private static Catalogue ReadCatalogue()
         {
@@ -53,34 +72,38 @@ namespace Backend
         }
 
         // The client sends its token with every call.
-        private static Account LoggedIn => _accounts.Values.FirstOrDefault(account => account.Token != null && account.Token == Settings.PrivateAccessToken);
+        private static Account LoggedIn(State state) => state.Accounts.Values.FirstOrDefault(account => account.Token != null && account.Token == Settings.PrivateAccessToken);
 
-        private static Account Current => LoggedIn ?? throw new UnauthorizedAccessException("Not logged in");
+        private static Account Current(State state) => LoggedIn(state) ?? throw new UnauthorizedAccessException("Not logged in");
 
         public Task<bool> RegisterAsync(string username, string email, string password)
         {
-            if (string.IsNullOrWhiteSpace(username) || _accounts.ContainsKey(username))
+            var state = Load();
+            if (string.IsNullOrWhiteSpace(username) || state.Accounts.ContainsKey(username))
             {
                 return Task.FromResult(false);
             }
 
-            _accounts[username] = new Account
+            state.Accounts[username] = new Account
             {
                 User = new UserModel { Username = username, DisplayName = username, Email = email },
                 Password = password,
                 RegisteredOn = DateTime.UtcNow
             };
+            Save(state);
             return Task.FromResult(true);
         }
 
         public Task<LoginResultModel> LoginAsync(string username, string password)
         {
-            if (!_accounts.TryGetValue(username, out var account) || account.Password != password)
+            var state = Load();
+            if (!state.Accounts.TryGetValue(username, out var account) || account.Password != password)
             {
                 return Task.FromResult<LoginResultModel>(null);
             }
 
             account.Token = Guid.NewGuid().ToString("N");
+            Save(state);
             return Task.FromResult(new LoginResultModel
             {
                 Token = account.Token,
@@ -94,30 +117,37 @@ namespace Backend
 
         public Task<bool> DeleteAccountAsync()
         {
-            return Task.FromResult(_accounts.Remove(Current.User.Username));
+            var state = Load();
+            var removed = state.Accounts.Remove(Current(state).User.Username);
+            Save(state);
+            return Task.FromResult(removed);
         }
 
         public Task<bool> ChangePasswordAsync(string oldPassword, string newPassword)
         {
-            var account = Current;
+            var state = Load();
+            var account = Current(state);
             if (account.Password != oldPassword)
             {
                 return Task.FromResult(false);
             }
 
             account.Password = newPassword;
+            Save(state);
             return Task.FromResult(true);
         }
 
-        public Task<UserModel> GetUserAsync() => Task.FromResult(Clone(Current.User));
+        public Task<UserModel> GetUserAsync() => Task.FromResult(Current(Load()).User);
 
         public Task<bool> UpdateUserAsync(UserModel user)
         {
-            var stored = Current.User;
+            var state = Load();
+            var stored = Current(state).User;
             stored.DisplayName = user.DisplayName;
             stored.Email = user.Email;
             stored.FirstName = user.FirstName;
             stored.LastName = user.LastName;
+            Save(state);
             return Task.FromResult(true);
         }
 
@@ -127,7 +157,7 @@ namespace Backend
             {
                 SubscriptionName = "Free trial",
                 SubscriptionStatusMessage = "Your free trial has ended.",
-                NextSubcriptionPaymentDueDate = Current.RegisteredOn
+                NextSubcriptionPaymentDueDate = Current(Load()).RegisteredOn
             });
         }
 
@@ -142,15 +172,22 @@ namespace Backend
 
         public Task<List<ClassModel>> GetBeginnerClassesAsync() => Classes(item => item.IsBeginner);
 
-        public Task<ClassModel> GetClassAsync(int classId) => Task.FromResult(Show(Find(classId)));
+        public Task<ClassModel> GetClassAsync(int classId) => Task.FromResult(Show(Load(), Find(classId)));
 
-        public Task<List<ClassModel>> GetFavoritesAsync() => Classes(item => Current.Favorites.Contains(item.Id));
+        public Task<List<ClassModel>> GetFavoritesAsync()
+        {
+            var favorites = Current(Load()).Favorites;
+            return Classes(item => favorites.Contains(item.Id));
+        }
 
         public Task AddFavoriteAsync(int classId)
         {
-            if (!Current.Favorites.Contains(Find(classId).Id))
+            var state = Load();
+            var favorites = Current(state).Favorites;
+            if (!favorites.Contains(Find(classId).Id))
             {
-                Current.Favorites.Add(classId);
+                favorites.Add(classId);
+                Save(state);
             }
 
             return Task.CompletedTask;
@@ -158,33 +195,40 @@ namespace Backend
 
         public Task RemoveFavoriteAsync(int classId)
         {
-            Current.Favorites.Remove(classId);
+            var state = Load();
+            Current(state).Favorites.Remove(classId);
+            Save(state);
             return Task.CompletedTask;
         }
 
         public Task SaveNotesAsync(int classId, string notes)
         {
-            Current.Notes[Find(classId).Id] = notes;
+            var state = Load();
+            Current(state).Notes[Find(classId).Id] = notes;
+            Save(state);
             return Task.CompletedTask;
         }
 
         public Task PostReviewAsync(int classId, ReviewModel review)
         {
-            var reviews = Find(classId).Reviews;
-            reviews.Add(new ReviewModel
+            var state = Load();
+            state.Reviews[Find(classId).Id].Add(new ReviewModel
             {
-                Id = _catalogue.Classes.SelectMany(item => item.Reviews).Select(item => item.Id).DefaultIfEmpty().Max() + 1,
-                Author = Current.User.Username,
+                Id = state.Reviews.Values.SelectMany(item => item).Select(item => item.Id).DefaultIfEmpty().Max() + 1,
+                Author = Current(state).User.Username,
                 Rating = review.Rating,
                 Message = review.Message
             });
+            Save(state);
             return Task.CompletedTask;
         }
 
         public Task ReplyToReviewAsync(int reviewId, string text)
         {
-            var author = Current.User.Username;
-            _catalogue.Classes.SelectMany(item => item.Reviews).First(item => item.Id == reviewId).Replies.Add($"{author}: {text}");
+            var state = Load();
+            var author = Current(state).User.Username;
+            state.Reviews.Values.SelectMany(item => item).First(item => item.Id == reviewId).Replies.Add($"{author}: {text}");
+            Save(state);
             return Task.CompletedTask;
         }
 
@@ -195,17 +239,19 @@ namespace Backend
 
         private Task<List<ClassModel>> Classes(Func<ClassModel, bool> filter)
         {
-            return Task.FromResult(_catalogue.Classes.Where(filter).Select(Show).ToList());
+            var state = Load();
+            return Task.FromResult(_catalogue.Classes.Where(filter).Select(item => Show(state, item)).ToList());
         }
 
         /// <summary>
-        /// A copy for the client, with the caller's notes and the reviews' average rating.
+        /// A copy for the client, with its reviews, the caller's notes and the reviews' average rating.
         /// </summary>
-        private ClassModel Show(ClassModel stored)
+        private ClassModel Show(State state, ClassModel stored)
         {
             var shown = Clone(stored);
+            shown.Reviews = state.Reviews[stored.Id];
             shown.Rating = shown.Reviews.Select(review => (double)review.Rating).DefaultIfEmpty().Average();
-            var account = LoggedIn;
+            var account = LoggedIn(state);
             shown.Notes = account != null && account.Notes.TryGetValue(stored.Id, out var notes) ? notes : null;
             return shown;
         }

@@ -1,8 +1,16 @@
-// Stand-in for the phone: starts the app and is its screen. Argument: phone (default) or tablet.
+// Stand-in for the phone: starts the app and is its screen. Arguments: phone (default) or
+// tablet, then offline to start without the internet.
 using System;
+using System.Linq;
 using PhoneHost;
+using Xamarin.Essentials;
 
-Platform.Start(args.Length > 0 ? args[0] : "phone");
+if (args.Contains("offline"))
+{
+    Connectivity.SetNetworkAccess(NetworkAccess.None);
+}
+
+Platform.Start(args.Contains("tablet") ? "tablet" : "phone");
 var screen = new Screen();
 while (true)
 {
