@@ -168,16 +168,17 @@ namespace Backend
                 .ToList());
         }
 
-        public Task<List<ClassModel>> GetClassesAsync(int programId) => Classes(item => item.ProgramId == programId);
+        public Task<List<ClassModel>> GetClassesAsync(int programId) => Classes(Load(), item => item.ProgramId == programId);
 
-        public Task<List<ClassModel>> GetBeginnerClassesAsync() => Classes(item => item.IsBeginner);
+        public Task<List<ClassModel>> GetBeginnerClassesAsync() => Classes(Load(), item => item.IsBeginner);
 
         public Task<ClassModel> GetClassAsync(int classId) => Task.FromResult(Show(Load(), Find(classId)));
 
         public Task<List<ClassModel>> GetFavoritesAsync()
         {
-            var favorites = Current(Load()).Favorites;
-            return Classes(item => favorites.Contains(item.Id));
+            var state = Load();
+            var favorites = Current(state).Favorites;
+            return Classes(state, item => favorites.Contains(item.Id));
         }
 
         public Task AddFavoriteAsync(int classId)
@@ -237,9 +238,8 @@ namespace Backend
             return _catalogue.Classes.FirstOrDefault(item => item.Id == classId) ?? throw new KeyNotFoundException($"No class {classId}");
         }
 
-        private Task<List<ClassModel>> Classes(Func<ClassModel, bool> filter)
+        private Task<List<ClassModel>> Classes(State state, Func<ClassModel, bool> filter)
         {
-            var state = Load();
             return Task.FromResult(_catalogue.Classes.Where(filter).Select(item => Show(state, item)).ToList());
         }
 
