@@ -67,6 +67,13 @@ namespace NORDALIO.Core.UI.Xaml.Views
 			_masterPage = Application.Current.MainPage as MenuPage;
 			if (_masterPage != null)
 				_masterPage.IsGestureEnabled = false;
+
+			// Reattaches what OnDisappearing detached, so finished playback still closes the page.
+			if (_viewModel != null)
+			{
+				_viewModel.PropertyChanged -= ViewModelPropertyChanged;
+				_viewModel.PropertyChanged += ViewModelPropertyChanged;
+			}
 		}
 
 		protected override void OnDisappearing()
@@ -101,7 +108,9 @@ namespace NORDALIO.Core.UI.Xaml.Views
 
 		private async void BackButtonTapped(object sender, EventArgs e)
 		{
-			// Disabled so a second tap can't raise another prompt or pop the page twice.
+			// Disabled so a second tap or hardware back can't raise another prompt or pop the page twice.
+			if (!backButton.IsEnabled)
+				return;
 			backButton.IsEnabled = false;
 			
 			if (Device.RuntimePlatform == "Android" && videoPlayer.IsCasting)

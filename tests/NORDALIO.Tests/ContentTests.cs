@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using NORDALIO.Core.BusinessLogic.Helpers;
 using NORDALIO.Core.BusinessLogic.Services;
 using NORDALIO.Core.UI.Xaml.Controls.VideoControl;
@@ -155,6 +156,17 @@ namespace NORDALIO.Tests
             phone.Run("back");
             Assert.True(stopped);
             Assert.Equal("Programs", phone.Page.Title);
+
+            // A second back while the cast prompt is open neither asks again nor pops another page.
+            phone.Menu("Yoga for Beginners").Tap("View Beginner Yoga Classes");
+            var title = phone.Page.Title;
+            Open().IsCasting = true;
+            phone.OpenPrompt = new TaskCompletionSource<bool>();
+            phone.Alerts.Clear();
+            phone.Run("back").Run("back");
+            phone.OpenPrompt.SetResult(false);
+            Assert.Single(phone.Alerts);
+            Assert.Equal(title, phone.Page.Title);
         }
 
         [Fact]

@@ -33,6 +33,8 @@ namespace NORDALIO.Tests
         public List<string> Alerts { get; } = new List<string>();
         public Queue<bool> Confirms { get; } = new Queue<bool>();
         public Queue<string> Choices { get; } = new Queue<string>();
+        // When set, a confirm prompt stays open until the test answers it.
+        public TaskCompletionSource<bool> OpenPrompt { get; set; }
         public App App { get; private set; }
         public string Idiom { get; private set; }
 
@@ -127,6 +129,11 @@ namespace NORDALIO.Tests
         public Task<bool> ConfirmAsync(string message, string title = null, string okText = null, string cancelText = null)
         {
             Alerts.Add(message);
+            if (OpenPrompt != null)
+            {
+                return OpenPrompt.Task;
+            }
+
             return Task.FromResult(Confirms.Count > 0 && Confirms.Dequeue());
         }
 
