@@ -36,8 +36,8 @@ namespace NORDALIO.Core.UI.Xaml.Views
         private void EditorTextChanged(object sender, TextChangedEventArgs e)
         {
             // Whitespace-only text never enables posting. Otherwise the text must be at least as
-            // long as the app-wide "MinСharacters" resource, which must exist and hold an int.
-            postButton.IsEnabled = !string.IsNullOrWhiteSpace(e.NewTextValue) && !(e.NewTextValue.Length < (int)Application.Current.Resources["MinСharacters"]);
+            // long as the app-wide "MinCharacters" resource, which must exist and hold an int.
+            postButton.IsEnabled = !string.IsNullOrWhiteSpace(e.NewTextValue) && !(e.NewTextValue.Length < (int)Application.Current.Resources["MinCharacters"]);
         }
 
         private void CancelButtonClicked(object sender, EventArgs e)

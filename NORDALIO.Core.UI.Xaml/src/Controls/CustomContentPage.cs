@@ -6,22 +6,22 @@ namespace NORDALIO.Core.UI.Xaml.Controls
 {
     /// <summary>
     /// A page whose navigation bar shows its own buttons: the primary ones, or the secondary ones
-    /// while IsShownSecondaryToolbal is true.
+    /// while IsShownSecondaryToolbar is true.
     /// </summary>
     public class CustomContentPage : ContentPage
     {
-        public static readonly BindableProperty IsShownSecondaryToolbalProperty =
-            BindableProperty.Create(nameof(IsShownSecondaryToolbal), typeof(bool), typeof(CustomContentPage), false);
+        public static readonly BindableProperty IsShownSecondaryToolbarProperty =
+            BindableProperty.Create(nameof(IsShownSecondaryToolbar), typeof(bool), typeof(CustomContentPage), false);
 
         public ObservableCollection<NavigationBarButton> CustomToolbarItems { get; } = new ObservableCollection<NavigationBarButton>();
 
-        public bool IsShownSecondaryToolbal
+        public bool IsShownSecondaryToolbar
         {
-            get => (bool)GetValue(IsShownSecondaryToolbalProperty);
-            set => SetValue(IsShownSecondaryToolbalProperty, value);
+            get => (bool)GetValue(IsShownSecondaryToolbarProperty);
+            set => SetValue(IsShownSecondaryToolbarProperty, value);
         }
 
-        public NavigationBarButton[] VisibleToolbarItems => CustomToolbarItems.Where(item => item.IsSecondary == IsShownSecondaryToolbal).ToArray();
+        public NavigationBarButton[] VisibleToolbarItems => CustomToolbarItems.Where(item => item.IsSecondary == IsShownSecondaryToolbar).ToArray();
 
         protected override void OnBindingContextChanged()
         {

@@ -49,8 +49,8 @@ namespace NORDALIO.Core.UI.Xaml.Views.TabletViews
                 BackgroundColor = Color.Transparent,
                 Padding = Device.RuntimePlatform == Device.iOS ? new Thickness(0d, 0d, -44d, 0d) : default(Thickness)
             };
-            // Must match the property name exactly as spelled, "Cancell" included.
-            cancelAllButton.SetBinding(VisualElement.IsVisibleProperty, "IsVisibleCancellAll");
+            // Must match the view model's property name exactly.
+            cancelAllButton.SetBinding(VisualElement.IsVisibleProperty, "IsVisibleCancelAll");
             header.Children.Add(cancelAllButton);
 
             return header;

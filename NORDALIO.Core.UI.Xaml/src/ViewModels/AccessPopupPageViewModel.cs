@@ -39,7 +39,7 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
 
         private const string _textInitialTrialExpired = "Oh no! Your trial has come to an end!";
         private const string _textFullTrialExpired = "We hope you enjoyed your free trial! It’s now time to sign up for full access!";
-        private const string _textCantAccessWithoutAcccount = "You can’t access this functionality without an account.";
+        private const string _textCantAccessWithoutAccount = "You can’t access this functionality without an account.";
         private const string _textNeedAccountToProceed = "You need a FenvaNex account to proceed.";
         private const string _textDownloadLimit = "You have reached the limit of downloads for your trial. To get more downloads, please subscribe to our service.";
         private const string _textEnjoyedTrial = "We hope you enjoyed your free trial! It’s now time to sign up for full access!";
@@ -179,7 +179,7 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
                 {
                     ShowTitle = true;
                     Title = _titleCantAccess;
-                    Text = _textCantAccessWithoutAcccount;
+                    Text = _textCantAccessWithoutAccount;
                     ShowCreateAccount = true;
                     CreateAccountText = _createAccountTextSimple;
                     ShowSignUp = false;

@@ -21,7 +21,7 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
         public string GroupName { get; }
 
         // Nothing is downloading here, so there is nothing to cancel.
-        public bool IsVisibleCancellAll => false;
+        public bool IsVisibleCancelAll => false;
     }
 
     ///<inherits class="ViewModelBase"></inherits>

@@ -46,7 +46,7 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
             }
         }
 
-        public bool StoreOnCd
+        public bool StoreOnSdCard
         {
             get => Settings.StoreDateOnCd;
             set

@@ -23,7 +23,7 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
 
         public string ContentTitle => _class?.Name;
 
-        public string Authour => Settings.Username ?? string.Empty;
+        public string Author => Settings.Username ?? string.Empty;
 
         public string RateText => "Tap a star to rate this class";
 

@@ -11,15 +11,15 @@ namespace NORDALIO.Core.UI.Xaml.Views.TabletViews.ProgramListViews
     {
         private Action _closedPopupAction;
         private Action _learnMoreClicked;
-        public ProgramDetailsPopupPage(object bindingContext, (double, double, double, double) cordinates, Action closedPopup, Action learnModeClicked)
+        public ProgramDetailsPopupPage(object bindingContext, (double, double, double, double) coordinates, Action closedPopup, Action learnMoreClicked)
         {
             InitializeComponent();
             // Tuple items map to x, y, width and height in that order; no layout flags are set, so
             // they are absolute units, not proportions.
-            AbsoluteLayout.SetLayoutBounds(frame, new Rectangle(cordinates.Item1, cordinates.Item2,cordinates.Item3,cordinates.Item4));
+            AbsoluteLayout.SetLayoutBounds(frame, new Rectangle(coordinates.Item1, coordinates.Item2,coordinates.Item3,coordinates.Item4));
             BindingContext = bindingContext;
             _closedPopupAction = closedPopup;
-            _learnMoreClicked = learnModeClicked;
+            _learnMoreClicked = learnMoreClicked;
         }
 
         private void TappedBackground(object sender, EventArgs e)
@@ -29,7 +29,7 @@ namespace NORDALIO.Core.UI.Xaml.Views.TabletViews.ProgramListViews
             _closedPopupAction?.Invoke();
         }
 
-        private void LearnModeClicked(object sender, EventArgs e)
+        private void LearnMoreClicked(object sender, EventArgs e)
         {
             _learnMoreClicked?.Invoke();
         }
