@@ -222,7 +222,7 @@ namespace NORDALIO.Core.BusinessLogic.Helpers
         private static void SetDateTime(string name, DateTime value)
         {
             // ToUniversalTime treats a value with Unspecified kind as local time.
-            DateTime universal = Convert.ToDateTime(value).ToUniversalTime();
+            DateTime universal = value.ToUniversalTime();
             // The negated ticks mark a value as UTC for GetDateTime. For example, a UTC instant of
             // T ticks is stored as -T and negated back on read.
             Preferences.Set(name, -universal.Ticks);

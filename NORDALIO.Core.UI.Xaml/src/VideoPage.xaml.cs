@@ -24,11 +24,11 @@ namespace NORDALIO.Core.UI.Xaml.Views
 
 			// Platforms other than iOS and Android keep an empty rectangle.
 			var bounds = new Rectangle();
-			if (Device.RuntimePlatform == "iOS")
+			if (Device.RuntimePlatform == Device.iOS)
 			{
 				bounds = new Rectangle(25, 120, 60, 40);
 			}
-			else if (Device.RuntimePlatform == "Android")
+			else if (Device.RuntimePlatform == Device.Android)
 			{
 				bounds = new Rectangle(12, 10, 60, 43);
 			}
@@ -113,7 +113,7 @@ namespace NORDALIO.Core.UI.Xaml.Views
 				return;
 			backButton.IsEnabled = false;
 			
-			if (Device.RuntimePlatform == "Android" && videoPlayer.IsCasting)
+			if (Device.RuntimePlatform == Device.Android && videoPlayer.IsCasting)
 			{
 				// True means "Stop Playback" was chosen; either way the page then closes.
 				var result = await UserDialogs.Instance.ConfirmAsync("You are casting your video, would you like to stop the playback or allow it to continue?",null, "Stop Playback", "Keep Playing");

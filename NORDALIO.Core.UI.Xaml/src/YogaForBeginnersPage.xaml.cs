@@ -8,7 +8,7 @@ namespace NORDALIO.Core.UI.Xaml.Views
         {
             InitializeComponent();
 
-            if (Device.RuntimePlatform == "iOS")
+            if (Device.RuntimePlatform == Device.iOS)
             {
                 // Sets the back-button text on pages pushed above this one.
                 NavigationPage.SetBackButtonTitle(this, "Back");
