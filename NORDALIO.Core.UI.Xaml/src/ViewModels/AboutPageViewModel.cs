@@ -9,7 +9,6 @@ using Xamarin.Forms;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class AboutPageViewModel : ViewModelBase
     {
         private readonly INavigationService _navigationService;

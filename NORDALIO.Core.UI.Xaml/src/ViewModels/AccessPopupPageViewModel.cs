@@ -9,9 +9,6 @@ using NORDALIO.Core.UI.Xaml.Extensions;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="BindableBase"></inherits>
-    ///<implements interface="INavigationAware"></implements>
-    ///<implements interface="IInitialize"></implements>
     public class AccessPopupPageViewModel : BindableBase, INavigationAware, IInitialize
     {
         private readonly INavigationService _navigationService;

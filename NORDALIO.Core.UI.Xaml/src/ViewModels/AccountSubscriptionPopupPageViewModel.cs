@@ -9,7 +9,6 @@ using Xamarin.Forms;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class AccountSubscriptionPopupPageViewModel : ViewModelBase
     {
         public AccountSubscriptionPopupPageViewModel(INavigationService navigationService)

@@ -12,7 +12,6 @@ using NORDALIO.Core.UI.Xaml.Extensions;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class ClassDetailsPageViewModel : ViewModelBase
     {
         private readonly IApiService _apiService;

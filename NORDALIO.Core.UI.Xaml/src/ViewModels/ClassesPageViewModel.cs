@@ -17,7 +17,6 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
     /// <summary>
     /// A listing of classes: a program's, or the beginner ones when no program is given.
     /// </summary>
-    ///<inherits class="ViewModelBase"></inherits>
     public class ClassesPageViewModel : ViewModelBase
     {
         private const string AllStyles = "All styles";

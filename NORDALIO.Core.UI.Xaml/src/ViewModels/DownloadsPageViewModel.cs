@@ -24,7 +24,6 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
         public bool IsVisibleCancelAll => false;
     }
 
-    ///<inherits class="ViewModelBase"></inherits>
     public class DownloadsPageViewModel : ViewModelBase
     {
         private List<DownloadGroup> _downloads;

@@ -8,7 +8,6 @@ using NORDALIO.Core.BusinessLogic.Helpers;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class DownloadsSettingsPageViewModel : ViewModelBase
     {
         public DownloadsSettingsPageViewModel(INavigationService navigationService)

@@ -8,7 +8,6 @@ using NORDALIO.Core.BusinessLogic.Services.Contracts;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ClassesPageViewModel"></inherits>
     public class FavoritesPageViewModel : ClassesPageViewModel
     {
         private bool _isInEditMode;

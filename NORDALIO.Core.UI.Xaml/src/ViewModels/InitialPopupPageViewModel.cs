@@ -6,7 +6,6 @@ using NORDALIO.Core.UI.Xaml.Extensions;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class InitialPopupPageViewModel : ViewModelBase
     {
         public InitialPopupPageViewModel(INavigationService navigationService)

@@ -7,7 +7,6 @@ using NORDALIO.Core.BusinessLogic.Services.Contracts;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class JoinPageViewModel : ViewModelBase
     {
         private readonly IBillingService _billingService;

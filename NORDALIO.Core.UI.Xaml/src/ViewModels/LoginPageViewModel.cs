@@ -11,7 +11,6 @@ using Xamarin.Forms;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class LoginPageViewModel : ViewModelBase
     {
         private readonly IApiService _apiService;

@@ -31,7 +31,6 @@ namespace NORDALIO.Core.UI.Xaml.ViewModels
         }
     }
 
-    ///<inherits class="ViewModelBase"></inherits>
     public class MenuPageViewModel : ViewModelBase
     {
         public List<MenuItemModel> MenuItems { get; }

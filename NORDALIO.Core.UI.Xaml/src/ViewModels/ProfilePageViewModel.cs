@@ -8,7 +8,6 @@ using NORDALIO.Core.BusinessLogic.Services.Contracts;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class ProfilePageViewModel : ViewModelBase
     {
         private readonly IApiService _apiService;

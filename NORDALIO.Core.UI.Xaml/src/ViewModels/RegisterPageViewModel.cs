@@ -11,7 +11,6 @@ using NORDALIO.Core.UI.Xaml.Extensions;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class RegisterPageViewModel : ViewModelBase
     {
         private readonly IApiService _apiService;

@@ -8,7 +8,6 @@ using NORDALIO.Core.UI.Xaml.Extensions;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class StartupPageViewModel : ViewModelBase
     {
         private readonly IApiService _apiService;

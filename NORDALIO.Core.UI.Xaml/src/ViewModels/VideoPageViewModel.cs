@@ -6,7 +6,6 @@ using NORDALIO.Core.UI.Xaml.Controls.VideoPlayer;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class VideoPageViewModel : ViewModelBase
     {
         private string _url;

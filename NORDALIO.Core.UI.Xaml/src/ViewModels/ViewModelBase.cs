@@ -13,9 +13,6 @@ using Xamarin.Essentials;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="BindableBase"></inherits>
-    ///<implements interface="INavigationAware"></implements>
-    ///<implements interface="IInitialize"></implements>
     public class ViewModelBase : BindableBase, INavigationAware, IInitialize
     {
         private string _title;

@@ -9,7 +9,6 @@ using NORDALIO.Core.BusinessLogic.Services.Contracts;
 
 namespace NORDALIO.Core.UI.Xaml.ViewModels
 {
-    ///<inherits class="ViewModelBase"></inherits>
     public class WriteReviewPageViewModel : ViewModelBase
     {
         private readonly IApiService _apiService;
